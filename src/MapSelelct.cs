@@ -13,6 +13,11 @@ public class MapSelelct : MonoBehaviour {
 
     public Image Locked;
     public GameObject UnLocked;
+
+    void Awake()
+    {
+        GetComponent<Button>().onClick.AddListener(OnBtnClick);
+    }
     /// <summary>
     /// starNum must not exceed stars.Length; lit stars are set to white, and unlit ones keep their
     /// authored color.

@@ -110,6 +110,14 @@ public class OverView : PanelBase<OverView> {
             imgRate.gameObject.SetActive (false);
         }
         );
+        RegisterBtn (btnCloseUp, () => {
+            imgUP.gameObject.SetActive (false);
+        });
+
+        // The garage buttons open the garage on the screen they name.
+        RegisterBtn (btnGarageGift, OnBtnGarageClick, (int)BackPanel.Gift);
+        RegisterBtn (btnGarageNextCar, OnBtnGarageClick, (int)BackPanel.NextCar);
+        RegisterBtn (btnGarageUpCar, OnBtnGarageClick, (int)BackPanel.CarUP);
 
         // Both free-reward buttons share one handler; the int selects the reward kind, 0 for nitro
         // and 1 for coins.
@@ -117,6 +125,12 @@ public class OverView : PanelBase<OverView> {
         RegisterBtn(btnGetFreeCoins, OnBtnGetFreeNosClick, 1);
 
         messageWindow.Init();
+    }
+
+    void OnBtnGarageClick (int bp)
+    {
+        GameMgr.bp = (BackPanel)bp;
+        UnityEngine.SceneManagement.SceneManager.LoadScene ("Garage");
     }
 
     void OnBtnGameClick (int i)

@@ -277,6 +277,9 @@ public class PauseView : PanelBase<PauseView> {
 
         public void ShowGetNos ()
         {
+                ShowPanel ();
+                imgPause.gameObject.SetActive (false);
+                imgNos.gameObject.SetActive (true);
         }
 
         /// <summary>

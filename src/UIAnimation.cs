@@ -1,0 +1,42 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// UI 动画: slides a RectTransform's localPosition. The coroutines run on this object, so a panel
+/// may hide while its widgets still move.
+/// </summary>
+public class UIAnimation : MonoBehaviour
+{
+    public static UIAnimation Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// Shows the object at once; after delay it moves from 'from' to 'to' over time seconds, and
+    /// hide deactivates it at the end.
+    /// </summary>
+    public void TransfromPosition(RectTransform rect, Vector3 from, Vector3 to, float time, float delay = 0, bool hide = false)
+    {
+        rect.gameObject.SetActive(true);
+        StartCoroutine(Move(rect, from, to, time, delay, hide));
+    }
+
+    IEnumerator Move(RectTransform rect, Vector3 from, Vector3 to, float time, float delay, bool hide)
+    {
+        if (delay > 0)
+            yield return new WaitForSeconds(delay);
+        rect.localPosition = from;
+        float t = 0;
+        while (t < time)
+        {
+            yield return 1f;
+            t += Time.deltaTime;
+            rect.localPosition = Vector3.Lerp(from, to, t / time);
+        }
+        if (hide)
+            rect.gameObject.SetActive(false);
+    }
+}
