@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,6 +9,7 @@ using UnityEngine.UI;
 public class GuideView : PanelBase<GuideView>
 {
     public Text txtGuide;
+    public float stepDelay = 1f;
 
     public static bool GuideOver
     {
@@ -37,8 +39,18 @@ public class GuideView : PanelBase<GuideView>
         gv.AddEventForSteerFristInGuideScene();
     }
 
+    /// <summary>
+    /// The drift step starts a moment later: GameView rebinds the steer buttons after this call.
+    /// </summary>
     public void OnBtnStreeClick()
     {
+        txtGuide.text = "Good!";
+        StartCoroutine(DriftStep());
+    }
+
+    IEnumerator DriftStep()
+    {
+        yield return new WaitForSeconds(stepDelay);
         txtGuide.text = "Hold LEFT and tap BRAKE to drift";
         PanelBase<GameView>.Instance.AddEventForSteerSecondInGuideScene();
     }
