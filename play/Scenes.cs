@@ -123,9 +123,11 @@ public static class Scenes
             "imgPause: btnResume btnMenu btnShowSet btnRestart btnGame1 btnGame2 btnGetFreeCoins btnGetFreeNos;" +
             "imgSet: btnSound btnCloseSet btnBlur imgSound imgBlur txtSound txtBlur dropCamera dropControl musicSlider soundSlider;" +
             "imgNos: btnNos0 btnNos1 btnNos2 btnNosResume btnGetFreeNosP", "Load");
-        Panel<OverView>(canvas, o => o.messageWindow = messageWindow,
+        OverView over = Panel<OverView>(canvas, o => o.messageWindow = messageWindow,
             "imgOverSettle: txtRank txtTime txtFlyTime txtFlyCoins txtNitroTime txtNitroCoins txtSafeTime txtSafeCoins txtCoins stars;" +
             "imgRate: btnRate2 btnClose; imgUP: btnGarageGift btnGarageNextCar btnGarageUpCar btnCloseUp");
+        foreach (Image star in over.stars)
+            star.color = Color.gray;
         Panel<GuideView>(canvas, null, "");
 
         new GameObject("RCC_Camera").AddComponent<RCC_Camera>();

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +9,12 @@ using UnityEngine;
 public class UIAnimation : MonoBehaviour
 {
     public static UIAnimation Instance;
+
+    /// <summary>
+    /// The latest animation of each object: an earlier one's hide does not undo a later show.
+    /// </summary>
+    Dictionary<RectTransform, int> latest = new Dictionary<RectTransform, int>();
+    int count;
 
     void Awake()
     {
@@ -21,10 +28,11 @@ public class UIAnimation : MonoBehaviour
     public void TransfromPosition(RectTransform rect, Vector3 from, Vector3 to, float time, float delay = 0, bool hide = false)
     {
         rect.gameObject.SetActive(true);
-        StartCoroutine(Move(rect, from, to, time, delay, hide));
+        latest[rect] = ++count;
+        StartCoroutine(Move(rect, from, to, time, delay, hide, count));
     }
 
-    IEnumerator Move(RectTransform rect, Vector3 from, Vector3 to, float time, float delay, bool hide)
+    IEnumerator Move(RectTransform rect, Vector3 from, Vector3 to, float time, float delay, bool hide, int id)
     {
         if (delay > 0)
             yield return new WaitForSeconds(delay);
@@ -36,7 +44,7 @@ public class UIAnimation : MonoBehaviour
             t += Time.deltaTime;
             rect.localPosition = Vector3.Lerp(from, to, t / time);
         }
-        if (hide)
+        if (hide && latest[rect] == id)
             rect.gameObject.SetActive(false);
     }
 }

@@ -20,18 +20,19 @@ public abstract class GameTest : IDisposable
     {
         Console.SetOut(output);
         Services.Billing.AnswerPaidForTests(false);
-        GameMgr.bp = BackPanel.Normal;
         Restart();
-        MapManager.Instance.currentMap = MapManager.Instance.mapList[0];
     }
 
     /// <summary>
-    /// A new start of the program on the same PlayerPrefs file.
+    /// A new start of the program on the same PlayerPrefs file: what a new process would not keep
+    /// is set back.
     /// </summary>
     protected void Restart()
     {
         EngineLoop.Reset();
         PlayerPrefs.path = prefs;
+        GameMgr.bp = BackPanel.Normal;
+        MapManager.Instance.currentMap = MapManager.Instance.mapList[PlayerPrefs.GetInt("CurrentMap", 0)];
         Program.Boot();
     }
 
