@@ -109,6 +109,37 @@ public class RaceTests : GameTest
     }
 
     [Fact]
+    public void TheFreeNosOfferGivesANosAndStartsTheRace()
+    {
+        PlayerPrefs.SetInt("GuideOver", 1);
+        string shown = Do("tap btnPlay", "tap btnNext", "tap btnAmateur", "tap btnPlay", "tap btnOk");
+
+        Assert.Contains("[ads] reward ad", shown);
+        Assert.Contains("[scene] load Race0", shown);
+        Assert.Equal(4, Player.Nos);
+        Do("wait 0.2");
+        Assert.Equal("4", Text("txtNos"));
+    }
+
+    [Fact]
+    public void CameraAndControlsChangeInTheRace()
+    {
+        StartRace();
+        Do("tap btnCamera");
+        Assert.Equal(RCC_Camera.CameraMode.FPS, RCC_Camera.Instance.cameraMode);
+
+        Do("tap btnPause", "tap btnShowSet", "pick PauseView/dropCamera 2", "pick PauseView/dropControl 2", "slide PauseView/soundSlider 0.5", "tap btnCloseSet");
+
+        Assert.Equal(RCC_Camera.CameraMode.WHEEL, RCC_Camera.Instance.cameraMode);
+        Assert.Equal(2, SetManager.Instance.ControlType);
+        Assert.Equal(0.5f, SetManager.Instance.SoundVolume);
+        Assert.True(Shown("imgPause"));
+        Do("tap btnResume");
+        Assert.False(Shown("btnSteerLeft"));
+        Assert.True(Shown("btnBrakeW"));
+    }
+
+    [Fact]
     public void AWonRaceGivesCoinsAndKeepsTheBestTimeAndStars()
     {
         Map map = MapManager.Instance.mapList[0];
@@ -134,6 +165,8 @@ public class RaceTests : GameTest
         Assert.Equal(best, map.BestTime);
         Assert.Equal(3, map.StarNum);
         Assert.Equal(2, Player.PlayNum);
+        Assert.Contains("[scene] load Garage", Do("tap btnNext"));
+        Assert.True(Shown("CarsView/txtCarName"));
     }
 
     [Fact]
