@@ -6,22 +6,17 @@ namespace UnityEngine
     /// <summary>Blank placeholder clip with no sound data, e.g. new AudioClip { name = "BGM0" }.</summary>
     public class AudioClip : Object { }
 
-    /// <summary>Keeps its settings and playing state; makes no sound and prints nothing.</summary>
+    /// <summary>Keeps its settings; makes no sound and prints nothing.</summary>
     public class AudioSource : Behaviour
     {
         float m_Volume = 1f;
-        [NonSerialized] bool m_Playing;
 
         public AudioClip clip { get; set; }
         public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
         public bool mute { get; set; }
         public bool loop { get; set; }
 
-        /// <summary>True after Play() while the source is active and enabled.</summary>
-        public bool isPlaying => m_Playing && isActiveAndEnabled;
-
-        public void Play() => m_Playing = true;
-        public void Stop() => m_Playing = false;
+        public void Play() { }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
     }
 }

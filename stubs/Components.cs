@@ -56,12 +56,6 @@ namespace UnityEngine
             foreach (var c in EngineLoop.coroutines)
                 if (ReferenceEquals(c.owner, this) && c.name == methodName) c.done = true;
         }
-
-        public void StopAllCoroutines()
-        {
-            foreach (var c in EngineLoop.coroutines)
-                if (ReferenceEquals(c.owner, this)) c.done = true;
-        }
     }
 
     public class Rigidbody : Component

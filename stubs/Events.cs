@@ -12,14 +12,12 @@ namespace UnityEngine.Events
     {
         private protected readonly List<Delegate> m_Calls = new List<Delegate>();
 
-        public void RemoveAllListeners() => m_Calls.Clear();
     }
 
     /// <summary>Invoke calls a snapshot of the listeners, in the order they were added.</summary>
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction call) => m_Calls.RemoveAll(c => c.Equals(call));
 
         public void Invoke()
         {
@@ -30,7 +28,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => m_Calls.RemoveAll(c => c.Equals(call));
 
         public void Invoke(T0 arg0)
         {

@@ -34,13 +34,10 @@ namespace UnityEngine
             Data.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") =>
             Data.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => Data.ContainsKey(key);
 
         public static void SetInt(string key, int value) { Data[key] = value; Save(); }
         public static void SetFloat(string key, float value) { Data[key] = value; Save(); }
         public static void SetString(string key, string value) { Data[key] = value ?? ""; Save(); }
-        public static void DeleteKey(string key) { Data.Remove(key); Save(); }
-        public static void DeleteAll() { Data.Clear(); Save(); }
 
         public static void Save()
         {

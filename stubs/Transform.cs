@@ -33,8 +33,6 @@ namespace UnityEngine
             set => SetParent(value, true);
         }
 
-        public int childCount => m_Children.Count;
-        public Transform GetChild(int index) => m_Children[index];
         public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
         public Vector3 up => rotation * Vector3.up;

@@ -69,7 +69,6 @@ namespace UnityEngine.UI
         {
             public string text { get; set; }
 
-            public OptionData() { }
             public OptionData(string text) { this.text = text; }
         }
 
@@ -100,14 +99,11 @@ namespace UnityEngine.UI
     {
         public class SliderEvent : UnityEvent<float> { }
 
-        float m_MinValue;
-        float m_MaxValue = 1f;
         float m_Value;
         SliderEvent m_OnValueChanged = new SliderEvent();
 
-        /// <summary>Changing a bound re-clamps the value, as in Unity.</summary>
-        public float minValue { get => m_MinValue; set { m_MinValue = value; this.value = m_Value; } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; this.value = m_Value; } }
+        public float minValue { get; set; } = 0f;
+        public float maxValue { get; set; } = 1f;
         public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
         /// <summary>Set clamps to minValue..maxValue and fires onValueChanged when the value changes.</summary>
@@ -116,7 +112,7 @@ namespace UnityEngine.UI
             get => m_Value;
             set
             {
-                float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
+                float v = Mathf.Clamp(value, minValue, maxValue);
                 if (v == m_Value) return;
                 m_Value = v;
                 m_OnValueChanged.Invoke(v);
