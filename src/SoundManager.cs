@@ -22,10 +22,19 @@ public class SoundManager : MonoBehaviour
         PlayBGM();
     }
 
+    /// <summary>
+    /// Set on resume from the pause panel, which has saved the sound switch and volume as well: the
+    /// music follows the switch and the button sounds take the saved volume.
+    /// </summary>
     public float BGMVolume
     {
         get { return musicAudioCSource.volume; }
-        set { musicAudioCSource.volume = value; }
+        set
+        {
+            musicAudioCSource.volume = value;
+            musicAudioCSource.mute = SetManager.Instance.SoundMute;
+            btnAudioSource.volume = SetManager.Instance.SoundVolume;
+        }
     }
 
     public void PlayAudio(string clipName)

@@ -122,19 +122,21 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void CameraAndControlsChangeInTheRace()
+    public void CameraControlsAndSoundChangeInTheRace()
     {
         StartRace();
         Do("tap btnCamera");
         Assert.Equal(RCC_Camera.CameraMode.FPS, RCC_Camera.Instance.cameraMode);
 
-        Do("tap btnPause", "tap btnShowSet", "pick PauseView/dropCamera 2", "pick PauseView/dropControl 2", "slide PauseView/soundSlider 0.5", "tap btnCloseSet");
+        Do("tap btnPause", "tap btnShowSet", "pick PauseView/dropCamera 2", "pick PauseView/dropControl 2", "tap PauseView/btnSound", "slide PauseView/soundSlider 0.2", "tap btnCloseSet");
 
         Assert.Equal(RCC_Camera.CameraMode.WHEEL, RCC_Camera.Instance.cameraMode);
         Assert.Equal(2, SetManager.Instance.ControlType);
-        Assert.Equal(0.5f, SetManager.Instance.SoundVolume);
+        Assert.Equal(0.2f, SetManager.Instance.SoundVolume);
         Assert.True(Shown("imgPause"));
         Do("tap btnResume");
+        Assert.True(SoundManager.Instance.musicAudioCSource.mute);
+        Assert.Equal(0.2f, SoundManager.Instance.btnAudioSource.volume);
         Assert.False(Shown("btnSteerLeft"));
         Assert.True(Shown("btnBrakeW"));
     }
