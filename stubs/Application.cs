@@ -34,8 +34,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 854;
-        public static int height { get; set; } = 480;
+        public static int width { get; } = 854;
+        public static int height { get; } = 480;
     }
 
     /// <summary>Writes to stderr.</summary>

@@ -17,6 +17,6 @@ namespace UnityEngine
         public bool loop { get; set; }
 
         public void Play() { }
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
+        public void PlayOneShot(AudioClip clip) { }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine components and assets): a plain replacement so the game scripts build and run without Unity; not the real engine.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -71,13 +70,10 @@ namespace UnityEngine
     /// <summary>Blank placeholder image asset.</summary>
     public class Sprite : Object { }
 
-    /// <summary>Keeps the colours set on it by property name; no rendering.</summary>
+    /// <summary>Takes colours and renders nothing.</summary>
     public class Material : Object
     {
-        readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-
-        public void SetColor(string property, Color color) => m_Colors[property] = color;
-        public Color GetColor(string property) => m_Colors.TryGetValue(property, out var c) ? c : default;
+        public void SetColor(string property, Color color) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -10,8 +10,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float time { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
@@ -38,10 +36,8 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.unscaledDeltaTime = frameTime;
             Time.deltaTime = frameTime * Time.timeScale;
             Time.realtimeSinceStartup += frameTime;
-            Time.time += Time.deltaTime;
             Time.frameCount++;
 
             // Start: only behaviours awoken before this frame began.
@@ -112,7 +108,7 @@ namespace UnityEngine
             pendingDestroy.Clear();
             building = false;
             Time.timeScale = 1f;
-            Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.realtimeSinceStartup = 0f;
+            Time.deltaTime = Time.realtimeSinceStartup = 0f;
             Time.frameCount = 0;
             errors.Clear();
         }

@@ -28,11 +28,10 @@ namespace UnityEngine.EventSystems
     /// <summary>Base of the UI components.</summary>
     public abstract class UIBehaviour : MonoBehaviour { }
 
-    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         public virtual void OnPointerDown(PointerEventData eventData) { }
         public virtual void OnPointerUp(PointerEventData eventData) { }
-        public virtual void OnPointerClick(PointerEventData eventData) { }
     }
 
     public static class ExecuteEvents

@@ -14,8 +14,6 @@ namespace UnityEngine
         internal bool m_Active = true;
         internal bool m_AssetRoot;
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>Created active, as a root of the loaded scene.</summary>
         public GameObject(string name) : this(name, null, false) { }
 

@@ -38,13 +38,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source is null)
-            {
-                var clone = (Object)original.MemberwiseClone();
-                clone.m_Name = original.m_Name + "(Clone)";
-                return clone;
-            }
+            GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
             GameObject root = CloneTree(source, null, map);
             root.name = source.name + "(Clone)";
@@ -116,7 +110,7 @@ namespace UnityEngine
             if (obj) EngineLoop.pendingDestroy.Add(obj);
         }
 
-        /// <summary>Components (enabled or not) and GameObjects active in the loaded scene, in creation order.</summary>
+        /// <summary>Components (enabled or not) active in the loaded scene, in creation order.</summary>
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             var found = new List<T>();
@@ -124,7 +118,6 @@ namespace UnityEngine
             {
                 if (!c.gameObject.Live) continue;
                 if (c is T t) found.Add(t);
-                else if (c is Transform && c.gameObject is T g) found.Add(g);
             }
             return found.ToArray();
         }

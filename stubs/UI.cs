@@ -36,16 +36,11 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         bool m_Interactable = true;
-        Image m_Image;
 
         public bool interactable { get => m_Interactable; set => m_Interactable = value; }
 
-        /// <summary>The Image set, else the Image on this object.</summary>
-        public Image image
-        {
-            get => m_Image ? m_Image : GetComponent<Image>();
-            set => m_Image = value;
-        }
+        /// <summary>The Image on this object.</summary>
+        public Image image => GetComponent<Image>();
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -54,7 +49,7 @@ namespace UnityEngine.UI
 
         ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+        public ButtonClickedEvent onClick => m_OnClick;
 
         /// <summary>Invokes onClick if the button is active, enabled and interactable.</summary>
         public virtual void OnPointerClick(PointerEventData eventData)
@@ -67,9 +62,7 @@ namespace UnityEngine.UI
     {
         public class OptionData
         {
-            public string text { get; set; }
-
-            public OptionData(string text) { this.text = text; }
+            public OptionData(string text) { }
         }
 
         public class DropdownEvent : UnityEvent<int> { }
@@ -78,7 +71,7 @@ namespace UnityEngine.UI
         int m_Value;
         DropdownEvent m_OnValueChanged = new DropdownEvent();
 
-        public List<OptionData> options { get => m_Options; set => m_Options = value; }
+        public List<OptionData> options => m_Options;
         public DropdownEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
         /// <summary>Set clamps to 0..options.Count-1 (0 with no options) and fires onValueChanged when the value changes.</summary>
@@ -102,8 +95,8 @@ namespace UnityEngine.UI
         float m_Value;
         SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public float minValue { get; set; } = 0f;
-        public float maxValue { get; set; } = 1f;
+        public float minValue { get; } = 0f;
+        public float maxValue { get; } = 1f;
         public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
         /// <summary>Set clamps to minValue..maxValue and fires onValueChanged when the value changes.</summary>
