@@ -142,8 +142,7 @@ public static class Program
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogError(e.InnerException);
-                EngineLoop.errors.Add(e.InnerException);
+                EngineLoop.Report(e.InnerException);
             }
         }
     }

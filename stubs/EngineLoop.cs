@@ -149,7 +149,7 @@ namespace UnityEngine
                 if (!c.owner.Live) c.done = true;
         }
 
-        internal static void Report(Exception e)
+        public static void Report(Exception e)
         {
             Console.Error.WriteLine(e);
             errors.Add(e);
