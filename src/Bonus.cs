@@ -49,6 +49,7 @@ public class Bonus : MonoBehaviour
                 StartCoroutine(StartBounsX());
 
                 PanelBase<CarsView>.Instance.UpdateTickets();
+                PanelBase<CarsView>.Instance.UpdateCoins();
             }
             else
             {

@@ -272,7 +272,7 @@ public class CarsView : PanelBase<CarsView>
 		{
             SoundManager.Instance.PlayAudio("click");
             btnGetFree.gameObject.SetActive(true);
-			objUnLocked.gameObject.SetActive(true);
+			objUnLocked.gameObject.SetActive(!CarManager.Instance.currentCar.Locked);
             btnNext.gameObject.SetActive(true);
             imgUp.gameObject.SetActive(false);
             btnPreCar.gameObject.SetActive(true);
@@ -388,6 +388,7 @@ public class CarsView : PanelBase<CarsView>
         if (CarManager.Instance.currentCar.Locked)
         {
 			MessageWindow.Instance.ShowMessage("Locked");
+			imgCarInfo.gameObject.SetActive(true);
 		}
 		else
         {

@@ -85,6 +85,8 @@ public class GameInfoView : PanelBase<GameInfoView> {
     {
         // The flag must be set before the coroutine starts, or the loop body would never run.
         show = true;
+        // A blink still running from an earlier call is stopped, so only one loop toggles the sign.
+        StopCoroutine("Nixing");
         StartCoroutine("Nixing");
     }
 

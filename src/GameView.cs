@@ -304,15 +304,16 @@ public class GameView : PanelBase<GameView>
                 break;
         }
         // The step ends only when a brake press arrives while left is already held. It then
-        // restores the general guide handlers on all steer and brake buttons.
+        // restores the general guide handlers on all steer and brake buttons; the releases of left
+        // and of the G brake keep this step's handlers, so they still clear canDift and btnBrakeGDown.
         if (canDift) {
             if (b) {
                 GuideView.Instance.HintOver();
                 AddEventAlways(btnSteerRight, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
-                AddEventAlways(btnSteerLeft, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
+                AddEventAlways(btnSteerLeft, OnDownAlwaysInGuideScene, BtnSteerSecondUp);
                 AddEventAlways(btnBrakeW, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
                 AddEventAlways(btnBrakeA2, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
-                AddEventAlways(btnBrakeG, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
+                AddEventAlways(btnBrakeG, OnDownAlwaysInGuideScene, BtnBrakeSceondUp);
                 AddEventAlways(btnBrakeA1, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
             }
         }

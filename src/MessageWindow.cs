@@ -48,7 +48,12 @@ public class MessageWindow : MonoBehaviour
             yield return 1f;
         }
 
-        yield return new WaitForSeconds(wait);
+        time = 0;
+        while (time < wait)
+        {
+            time += TimeWJ.DeltaTime;
+            yield return 1f;
+        }
         
         time = 0;
         while (time < timerV)

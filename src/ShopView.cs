@@ -429,6 +429,7 @@ public class ShopView : PanelBase<ShopView>
         UpdateTopTexts();
         imgNomal.gameObject.SetActive(false);
         imgSpecial.gameObject.SetActive(true);
+        imgNos.gameObject.SetActive(false);
 
         CarPos.gameObject.SetActive(false);
 

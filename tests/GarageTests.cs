@@ -212,6 +212,17 @@ public class GarageTests : GameTest
     }
 
     [Fact]
+    public void TheSpecialOfferOpensAloneAfterTheNitroShop()
+    {
+        Do("tap btnNext", "tap MapView/btnGetNos");
+        Assert.True(Shown("ShopView/imgNos"));
+        Do("tap ShopView/btnBack");
+        PanelBase<ShopView>.Instance.ShowShopimgSpecialPanel();
+        Assert.True(Shown("imgSpecial"));
+        Assert.False(Shown("ShopView/imgNos"));
+    }
+
+    [Fact]
     public void AGiftUnlocksItsCarsForDiamonds()
     {
         Do("tap btnNext", "tap MapView/btnOpenShop", "tap btnShowGift");
