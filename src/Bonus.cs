@@ -115,15 +115,15 @@ public class Bonus : MonoBehaviour
     /// </summary>
     void CheckX()
     {
-        int hmd = 0;
+        int nearest = 0;
         for (int i = 0; i < imgBonus.Length; i++)
         {
-            if (Vector3.Distance(check.transform.position, imgBonus[i].transform.position) < Vector3.Distance(check.transform.position, imgBonus[hmd].transform.position))
+            if (Vector3.Distance(check.transform.position, imgBonus[i].transform.position) < Vector3.Distance(check.transform.position, imgBonus[nearest].transform.position))
             {
-                hmd = i;
+                nearest = i;
             }
         }
-        StartCoroutine(AwardAnimation(imgBonus[hmd].rectTransform, hmd));
+        StartCoroutine(AwardAnimation(imgBonus[nearest].rectTransform, nearest));
     }
 
     /// <summary>
@@ -148,15 +148,15 @@ public class Bonus : MonoBehaviour
     }
     void CheckAngle()
     {
-        int hand = 0;
+        int nearest = 0;
         for (int i = 0; i < imgBonus.Length; i++)
         {
-            if (Vector3.Angle(check.transform.up, imgBonus[i].transform.position - check.transform.position) < Vector3.Angle(check.transform.up, imgBonus[hand].transform.position - check.transform.position))
+            if (Vector3.Angle(check.transform.up, imgBonus[i].transform.position - check.transform.position) < Vector3.Angle(check.transform.up, imgBonus[nearest].transform.position - check.transform.position))
             {
-                hand = i;
+                nearest = i;
             }
         }
-        StartCoroutine(AwardAnimation(imgBonus[hand].rectTransform, hand));
+        StartCoroutine(AwardAnimation(imgBonus[nearest].rectTransform, nearest));
     }
 
     /// <summary>
@@ -165,7 +165,7 @@ public class Bonus : MonoBehaviour
     /// </summary>
     IEnumerator AwardAnimation(RectTransform rct, int id)
     {
-        Transform tmpr = rct.transform.parent;
+        Transform oldParent = rct.transform.parent;
         // Reparenting to check with SetAsLastSibling draws the prize above the other images while
         // it is enlarged.
         rct.transform.parent = check.transform;
@@ -195,7 +195,7 @@ public class Bonus : MonoBehaviour
         // The lock is released before the reward is paid, so the buttons come back at the same
         // moment.
         isStart = false;
-        rct.transform.parent = tmpr;
+        rct.transform.parent = oldParent;
         btnBack.interactable = true;
         btnStart.interactable = true;
 
