@@ -151,7 +151,7 @@ public class CarsView : PanelBase<CarsView>
             btnNext.gameObject.SetActive(true);
             btnNext.interactable = !value;
 
-            if (value == true)
+            if (value)
             {
                 // The buy button starts 200 units below its resting spot and slides back up over
                 // 0.3 seconds.
@@ -425,7 +425,7 @@ public class CarsView : PanelBase<CarsView>
     /// This only previews a colour on the model and in currentColor. The car's stored colour
     /// changes only in OnBtnApplyColorClick.
     /// </summary>
-    void ColorChange(UnityEngine.UI.Button currentBtn)
+    void ColorChange(Button currentBtn)
     {
         btnApplyColor.interactable = true;
         if (playShare.bodyMaterial)
@@ -523,7 +523,7 @@ public class CarsView : PanelBase<CarsView>
         // The car prefab is chosen by car id, so prefab order must match car ids. The AI
         // controller is turned off and the body made kinematic so the model sits still as a
         // display.
-        GameObject obj = Instantiate(GameContext.gameContext.prefabs[id].gameObject) as GameObject;
+        GameObject obj = Instantiate(GameContext.gameContext.prefabs[id].gameObject);
         obj.GetComponent<RCC_AICarController>().enabled = false;
         CurrCarObj = obj;
         CurrCarObj.GetComponent<Rigidbody>().isKinematic=true;
@@ -606,7 +606,7 @@ public class CarsView : PanelBase<CarsView>
         imgColor.gameObject.SetActive(false);
         imgCarInfo.gameObject.SetActive(true);
 
-        Sprite sp = car.CoinsOrDia == true ? coin : dia;
+        Sprite sp = car.CoinsOrDia ? coin : dia;
 
         for (int i = 0; i < ConisOrDia.Length; i++)
         {
@@ -720,7 +720,7 @@ public class CarsView : PanelBase<CarsView>
         {
             // Level 4 is the highest. The upgrade cost is looked up by car id and the current
             // level before the increment, so level n pays the entry at index n.
-            if (CarManager.Instance.currentCar.SpeedLevel == 4)
+            if (CarManager.Instance.currentCar.SpeedLevel == GameData.MaxLevel)
             {
                 MessageWindow.Instance.ShowMessage("Highest Level");
             }
@@ -775,7 +775,7 @@ public class CarsView : PanelBase<CarsView>
         {
             // Same rule as speed: level 4 is the cap, and the cost is read at the current brake
             // level before it increases.
-            if (CarManager.Instance.currentCar.BrakeLevel == 4)
+            if (CarManager.Instance.currentCar.BrakeLevel == GameData.MaxLevel)
             {
                 MessageWindow.Instance.ShowMessage("Highest Level");
             }
@@ -827,7 +827,7 @@ public class CarsView : PanelBase<CarsView>
         {
             // Same rule as speed: level 4 is the cap, and the cost is read at the current fuel
             // level before it increases.
-            if (CarManager.Instance.currentCar.FuelLevel == 4)
+            if (CarManager.Instance.currentCar.FuelLevel == GameData.MaxLevel)
             {
                 MessageWindow.Instance.ShowMessage("Highest Level");
             }
@@ -880,7 +880,7 @@ public class CarsView : PanelBase<CarsView>
         {
             // Same rule as speed: level 4 is the cap, and the cost is read at the current
             // acceleration level before it increases.
-            if (CarManager.Instance.currentCar.AccLevel == 4)
+            if (CarManager.Instance.currentCar.AccLevel == GameData.MaxLevel)
             {
                 MessageWindow.Instance.ShowMessage("Highest Level");
             }
@@ -952,7 +952,7 @@ public class CarsView : PanelBase<CarsView>
     GameObject ShowCar(int id, bool NextCar)
     {
         moveOK = false;
-        GameObject obj = Instantiate(GameContext.gameContext.prefabs[id].gameObject) as GameObject;
+        GameObject obj = Instantiate(GameContext.gameContext.prefabs[id].gameObject);
         obj.GetComponent<RCC_AICarController>().enabled = false;
         obj.GetComponent<Rigidbody>().isKinematic = true;
         if (NextCar)
