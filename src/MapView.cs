@@ -148,8 +148,7 @@ public class MapView : PanelBase<MapView>
     {
         // Diamonds are only spent if GetTickets succeeds; on failure no tier flag changes and the
         // user just sees the message.
-        int v = GameData.unLockedDiamond[i];
-        if (!PlayerManager.Instance.GetTickets(v))
+        if (!PlayerManager.Instance.GetTickets(GameData.unLockedDiamond[i]))
         {
             MessageWindow.Instance.ShowMessage("NOT Enough Diamond");
             return;
@@ -271,44 +270,44 @@ public class MapView : PanelBase<MapView>
     }
     void ShowSelectGameMaps(int level)
     {
-        List<MapArgs> ars = new List<MapArgs>();
-        List<Map> lms = new List<Map>();
+        List<MapArgs> mapArgs = new List<MapArgs>();
+        List<Map> maps = new List<Map>();
 
-        // An index outside 0 to 4 leaves lms empty, so no cards are built.
+        // An index outside 0 to 4 leaves maps empty, so no cards are built.
         switch (level)
         {
-            case 0: lms = MapManager.Instance.Amateur; break;
-            case 1: lms = MapManager.Instance.Urban; break;
-            case 2: lms = MapManager.Instance.Club; break;
-            case 3: lms = MapManager.Instance.Professional; break;
-            case 4: lms = MapManager.Instance.Classic; break;
+            case 0: maps = MapManager.Instance.Amateur; break;
+            case 1: maps = MapManager.Instance.Urban; break;
+            case 2: maps = MapManager.Instance.Club; break;
+            case 3: maps = MapManager.Instance.Professional; break;
+            case 4: maps = MapManager.Instance.Classic; break;
         }
 
-        for (int i = 0; i < lms.Count; i++)
+        for (int i = 0; i < maps.Count; i++)
         {
-            ars.Add(new MapArgs()
+            mapArgs.Add(new MapArgs()
             {
-                id = lms[i].Id,
-                sceneId = lms[i].sceneId,
-                gameMode = (int)lms[i].gameMode,
-                limitCar = (int)lms[i].limitCar,
-                locked = lms[i].Locked,
-                star = lms[i].StarNum,
-                bestMin = lms[i].BestMinute,
-                bestSecond = lms[i].BestSecond,
-                bestMillisecond = lms[i].BestMillisecond,
-                lockedStarNum = lms[i].StarLocked
+                id = maps[i].Id,
+                sceneId = maps[i].sceneId,
+                gameMode = (int)maps[i].gameMode,
+                limitCar = (int)maps[i].limitCar,
+                locked = maps[i].Locked,
+                star = maps[i].StarNum,
+                bestMin = maps[i].BestMinute,
+                bestSecond = maps[i].BestSecond,
+                bestMillisecond = maps[i].BestMillisecond,
+                lockedStarNum = maps[i].StarLocked
             });
         }
-        ShowSelectGameMapList(ars);
+        ShowSelectGameMapList(mapArgs);
 
         // If the current track belongs to another tier, OtherListMap is asked to pick one from
         // this tier before its index is looked up.
-        if (!lms.Contains(MapManager.Instance.currentMap))
+        if (!maps.Contains(MapManager.Instance.currentMap))
         {
             MapManager.Instance.OtherListMap(level);
         }
-        int index = lms.IndexOf(MapManager.Instance.currentMap);
+        int index = maps.IndexOf(MapManager.Instance.currentMap);
         // The track list is entered with isOneList false so the list is re-centred on the selected
         // card.
         ShowSelectMap(MapManager.Instance.currentMap.Id, index, false);
@@ -335,14 +334,14 @@ public class MapView : PanelBase<MapView>
         imgSelectGameLevel.gameObject.SetActive(false);
         imgSelectGameMap.gameObject.SetActive(true);
 
-        float heght = 295f;
+        float columnWidth = 295f;
         // Cards form two rows, so the width takes one 295-unit column per pair, rounded up: 5
         // tracks give 3 columns, 885 wide.
         if (args.Count % 2 == 0)
             width = (args.Count) * 0.5f;
         else
             width = ((int)((args.Count) * 0.5f)) + 1;
-        width = heght * width;
+        width = columnWidth * width;
         mapContainer.sizeDelta = new Vector2(width, mapContainer.sizeDelta.y);
 
         for (int i = 0; i < args.Count; i++)
