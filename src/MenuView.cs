@@ -54,14 +54,14 @@ public class MenuView : PanelBase<MenuView>
             k = baseAsp / currentAsp;
         }
 
-        CanvasScaler cs = transform.parent.GetComponent<CanvasScaler>();
+        CanvasScaler scaler = transform.parent.GetComponent<CanvasScaler>();
         if (k == 0)
         {
-            cs.matchWidthOrHeight = 1;
+            scaler.matchWidthOrHeight = 1;
         }
         else
         {
-            cs.matchWidthOrHeight = 0;
+            scaler.matchWidthOrHeight = 0;
         }
     }
 
@@ -108,16 +108,16 @@ public class MenuView : PanelBase<MenuView>
     IEnumerator TextAni()
     {
         float time = 0;
-        bool bol = false;
+        bool growing = false;
         txtTapToPlay.fontSize = 25;
         while(true)
         {
 
             if (txtTapToPlay.fontSize == 25)
-                bol = true;
+                growing = true;
             else if (txtTapToPlay.fontSize == 35)
-                bol = false;
-            if (bol)
+                growing = false;
+            if (growing)
                 time += Time.deltaTime;
             else
                 time -= Time.deltaTime;

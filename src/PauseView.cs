@@ -118,19 +118,19 @@ public class PauseView : PanelBase<PauseView> {
         // match height. This requires the parent to carry a CanvasScaler.
         float _scaleheight = 854f / 480f;
         float _scalewidth = 0f;
-        if (((float)Screen.width) / ((float)Screen.height) < _scaleheight)
+        if ((float)Screen.width / Screen.height < _scaleheight)
         {
-            _scalewidth = _scaleheight / (((float)Screen.width) / ((float)Screen.height));
+            _scalewidth = _scaleheight / ((float)Screen.width / Screen.height);
         }
 
-        var x = transform.parent.GetComponent<CanvasScaler>();
+        CanvasScaler scaler = transform.parent.GetComponent<CanvasScaler>();
         if (_scalewidth == 0)
         {
-            x.matchWidthOrHeight = 1;
+            scaler.matchWidthOrHeight = 1;
         }
         else
         {
-            x.matchWidthOrHeight = 0;
+            scaler.matchWidthOrHeight = 0;
         }
     }
     void OnBtnGetFreeCoinsClick()
@@ -192,19 +192,19 @@ public class PauseView : PanelBase<PauseView> {
     /// the pause. Audio sources are re-enabled so the new scene does not inherit muted ones, while
     /// the engine sound is switched off so it does not play during the ad.
     /// </summary>
-    void OnBtnLoadScen(bool b)
+    void OnBtnLoadScen(bool toGarage)
     {
 
         Time.timeScale = 1;
 
-        AudioSource[] audioss = FindObjectsOfType<AudioSource>();
-        for(int s = 0; s < audioss.Length; s++)
+        AudioSource[] audioSources = FindObjectsOfType<AudioSource>();
+        for(int s = 0; s < audioSources.Length; s++)
         {
-            audioss[s].enabled = true;
+            audioSources[s].enabled = true;
         }
         GameMgr.Instance.gameControll.playerCarControll.engineSoundOn.enabled = false;
 
-        if (b)
+        if (toGarage)
         {
             // Scene loading waits for the full-screen ad callback; if the ad never calls back, the
             // scene does not change.
@@ -292,11 +292,11 @@ public class PauseView : PanelBase<PauseView> {
 
                 SoundManager.Instance.BGMVolume = SetManager.Instance.MusicVolume;
                 GameMgr.Instance.gameControll.playerCarControll.engineSoundOn.enabled = true;
-                AudioSource[] audioss = FindObjectsOfType<AudioSource>();
-                for (int a = 0; a < audioss.Length; a++) {
-            audioss[a].enabled = true;
-            if (audioss[a].loop)
-                audioss[a].Play();
+                AudioSource[] audioSources = FindObjectsOfType<AudioSource>();
+                for (int a = 0; a < audioSources.Length; a++) {
+            audioSources[a].enabled = true;
+            if (audioSources[a].loop)
+                audioSources[a].Play();
                 }
         }
 
@@ -312,13 +312,13 @@ public class PauseView : PanelBase<PauseView> {
                 SetCamera ();
         }
 
-        void ShowSet (float mv, float sv)
+        void ShowSet (float musicVolume, float soundVolume)
         {
                 imgSet.gameObject.SetActive (true);
                 imgPause.gameObject.SetActive (false);
 
-                musicSlider.value = mv;
-                soundSlider.value = sv;
+                musicSlider.value = musicVolume;
+                soundSlider.value = soundVolume;
         }
 
         /// <summary>

@@ -48,17 +48,17 @@ public class SetView : PanelBase<SetView> {
         dropCamera.onValueChanged = cameraDDE;
         cameraDDE.AddListener(DropCameraChange);
 
-        Dropdown.DropdownEvent cameraDDE2 = new Dropdown.DropdownEvent();
-        dropControl.onValueChanged = cameraDDE2;
-        cameraDDE2.AddListener(DropControlChange);
+        Dropdown.DropdownEvent controlDDE = new Dropdown.DropdownEvent();
+        dropControl.onValueChanged = controlDDE;
+        controlDDE.AddListener(DropControlChange);
 
-        Slider.SliderEvent musicDDE = new Slider.SliderEvent();
-        musicSlider.onValueChanged = musicDDE;
-        musicDDE.AddListener(MusicSliderValueChange);
+        Slider.SliderEvent musicEvent = new Slider.SliderEvent();
+        musicSlider.onValueChanged = musicEvent;
+        musicEvent.AddListener(MusicSliderValueChange);
 
-        Slider.SliderEvent soundDDE = new Slider.SliderEvent();
-        soundSlider.onValueChanged = soundDDE;
-        soundDDE.AddListener(SoundSliderValueChange);
+        Slider.SliderEvent soundEvent = new Slider.SliderEvent();
+        soundSlider.onValueChanged = soundEvent;
+        soundEvent.AddListener(SoundSliderValueChange);
 
         //关闭声音按钮事件
         RegisterBtn (btnSound, OnBtnSoundClick);
