@@ -28,7 +28,7 @@ public class GameView : PanelBase<GameView>
     /// <summary>
     /// Counts refuel presses during the guide. Only the first and second presses advance the guide.
     /// </summary>
-    private int isDownNum;
+    private int fullPressCount;
 
     #region 公共方法
 
@@ -102,20 +102,17 @@ public class GameView : PanelBase<GameView>
 
     private void AddEventAlways(Button btn, VoidDelegate OnDown, VoidDelegate OnUp)
     {
-        EventTriggerListener ets = EventTriggerListener.Get(btn.gameObject);
+        EventTriggerListener listener = EventTriggerListener.Get(btn.gameObject);
         // Assigning the handlers replaces any earlier ones, so each call rebinds the button to one
         // handler instead of adding another.
-        ets.onDown = null;
-        ets.onUp = null;
-        ets.onDown = OnDown;
-        ets.onUp = OnUp;
+        listener.onDown = OnDown;
+        listener.onUp = OnUp;
     }
 
     private void AddEventDown(Button btn, VoidDelegate OnDown)
     {
-        EventTriggerListener ets = EventTriggerListener.Get(btn.gameObject);
-        ets.onDown = null;
-        ets.onDown = OnDown;
+        EventTriggerListener listener = EventTriggerListener.Get(btn.gameObject);
+        listener.onDown = OnDown;
     }
 
     public void ShowPanel()
@@ -136,26 +133,26 @@ public class GameView : PanelBase<GameView>
         BtnAlwaysInGameScene(go, true);
     }
 
-    private void BtnAlwaysInGameScene(GameObject go, bool b) {
+    private void BtnAlwaysInGameScene(GameObject go, bool down) {
         switch (go.name)
         {
             case "btnSteerLeft":
-                InputSystem.Instance.left = b;
+                InputSystem.Instance.left = down;
                 break;
             case "btnSteerRight":
-                InputSystem.Instance.right = b;
+                InputSystem.Instance.right = down;
                 break;
             case "btnBrakeW":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(down);
                 break;
             case "btnBrakeG":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(down);
                 break;
             case "btnBrakeA1":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(down);
                 break;
             case "btnBrakeA2":
-                InputSystem.Instance.Brake(b);
+                InputSystem.Instance.Brake(down);
                 break;
         }
     }
@@ -167,27 +164,27 @@ public class GameView : PanelBase<GameView>
         BtnAlwaysInGuideScene(go, true);
     }
 
-    private void BtnAlwaysInGuideScene(GameObject go, bool b) {
+    private void BtnAlwaysInGuideScene(GameObject go, bool down) {
         switch (go.name){
             case "btnSteerLeft":
-                InputSystem.Instance.left = b;
+                InputSystem.Instance.left = down;
                 break;
             case "btnSteerRight":
-                InputSystem.Instance.right = b;
+                InputSystem.Instance.right = down;
                 break;
             case "btnBrakeW":
                 // During the guide the brake also passes canDift, so it can start a drift only
                 // while the second-step left steer is held.
-                InputSystem.Instance.Brake(b,canDift);
+                InputSystem.Instance.Brake(down,canDift);
                 break;
             case "btnBrakeG":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(down, canDift);
                 break;
             case "btnBrakeA1":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(down, canDift);
                 break;
             case "btnBrakeA2":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(down, canDift);
                 break;
         }
     }
@@ -205,14 +202,14 @@ public class GameView : PanelBase<GameView>
     /// One press on either steer button both steers and advances the guide. After that both buttons
     /// are rebound to the general guide handlers, so this runs once.
     /// </summary>
-    private void BtnSteerInGuideSceneFrist(GameObject go,bool b) {
+    private void BtnSteerInGuideSceneFrist(GameObject go,bool down) {
         switch (go.name)
         {
             case "btnSteerLeft":
-                InputSystem.Instance.left = b;
+                InputSystem.Instance.left = down;
                 break;
             case "btnSteerRight":
-                InputSystem.Instance.right = b;
+                InputSystem.Instance.right = down;
                 break;
         }
         GuideView.Instance.OnBtnStreeClick();
@@ -238,20 +235,20 @@ public class GameView : PanelBase<GameView>
     /// Like the first steer step: the first brake touch advances the guide, and all four brake
     /// buttons are then rebound.
     /// </summary>
-    public void BtnBrakeInGuideSceneFrist(GameObject go, bool b) {
+    public void BtnBrakeInGuideSceneFrist(GameObject go, bool down) {
         switch (go.name)
         {
             case "btnBrakeW":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(down, canDift);
                 break;
             case "btnBrakeG":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(down, canDift);
                 break;
             case "btnBrakeA1":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(down, canDift);
                 break;
             case "btnBrakeA2":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(down, canDift);
                 break;
         }
         GuideView.Instance.OnBtnBrakeClick();
@@ -276,13 +273,13 @@ public class GameView : PanelBase<GameView>
     private void BtnSteerSecondUp(GameObject go) {
         BtnSteerInGuideSceneSecond(go, false);
     }
-    private void BtnSteerInGuideSceneSecond(GameObject go, bool b) {
+    private void BtnSteerInGuideSceneSecond(GameObject go, bool down) {
         switch (go.name)
         {
             case "btnSteerLeft":
-                InputSystem.Instance.left = b;
+                InputSystem.Instance.left = down;
                 // Holding left is what allows a drift. Releasing left clears the drift again.
-                canDift = b;
+                canDift = down;
                 break;
         }
     }
@@ -292,22 +289,22 @@ public class GameView : PanelBase<GameView>
     private void BtnBrakeSceondUp(GameObject go) {
         BtnBrakeInGuideSceneSecond(go, false);
     }
-    private void BtnBrakeInGuideSceneSecond(GameObject go, bool b) {
+    private void BtnBrakeInGuideSceneSecond(GameObject go, bool down) {
         switch (go.name)
         {
             case "btnBrakeG":
-                InputSystem.Instance.Brake(b, canDift);
-                btnBrakeGDown = b;
+                InputSystem.Instance.Brake(down, canDift);
+                btnBrakeGDown = down;
                 break;
             case "btnBrakeA1":
-                InputSystem.Instance.Brake(b, canDift);
+                InputSystem.Instance.Brake(down, canDift);
                 break;
         }
         // The step ends only when a brake press arrives while left is already held. It then
         // restores the general guide handlers on all steer and brake buttons; the releases of left
         // and of the G brake keep this step's handlers, so they still clear canDift and btnBrakeGDown.
         if (canDift) {
-            if (b) {
+            if (down) {
                 GuideView.Instance.HintOver();
                 AddEventAlways(btnSteerRight, OnDownAlwaysInGuideScene, OnUpAlwaysInGameScene);
                 AddEventAlways(btnSteerLeft, OnDownAlwaysInGuideScene, BtnSteerSecondUp);
@@ -328,11 +325,11 @@ public class GameView : PanelBase<GameView>
     /// </summary>
     private void OnDownOnlyInGuideScene(GameObject go) {
         GameMgr.Instance.gameControll.UseFullInGuide();
-        isDownNum++;
-        if (isDownNum == 1) {
+        fullPressCount++;
+        if (fullPressCount == 1) {
             GuideView.Instance.OnFullClickOnce();
         }
-        if (isDownNum == 2) {
+        if (fullPressCount == 2) {
             GuideView.Instance.OnFullClickTwice();
         }
     }
