@@ -13,7 +13,7 @@ public class GameInfoView : PanelBase<GameInfoView> {
 #region 变量
     private Vector3 propPos;//不拿的时候的道具位置
     private Vector3 propScale;//不拿得时候的道具大小
-    private bool aniing;//云雾移动中
+    private bool animating;//云雾移动中
     public Image imgFuel, imgNixing;
     public Image imgfull2;
     #region 二级面板
@@ -59,9 +59,9 @@ public class GameInfoView : PanelBase<GameInfoView> {
         int min = (int)time / 60;
         float second=time-min*60;
         int intSecond = (int)second;
-        float mostSecond=second-intSecond;
+        float fraction=second-intSecond;
         // Hundredths are truncated, not rounded, so 5.999 shows as 05:99.
-        int centiSecond = (int)(mostSecond * 100);
+        int centiSecond = (int)(fraction * 100);
         switch (index){
             case 3:
                 txtThreeStar.text = min.ToString("00") + ":"+intSecond.ToString("00")+":"+centiSecond.ToString("00");
@@ -119,7 +119,7 @@ public class GameInfoView : PanelBase<GameInfoView> {
     {
         // The flag drops repeat calls while a sweep is running, so two coroutines never fight over
         // fillAmount.
-        if (!aniing)
+        if (!animating)
         {
             StartCoroutine(FullAni());
         }
@@ -129,19 +129,19 @@ public class GameInfoView : PanelBase<GameInfoView> {
     /// </summary>
     IEnumerator FullAni()
     {
-        aniing = true;//进入动画中状态
-        float imgfull2Tx = 1f;
-        while (imgfull2Tx>0)
+        animating = true;//进入动画中状态
+        float fill = 1f;
+        while (fill>0)
         {
             // A non-null yield waits exactly one frame, so the fill drains over roughly one second
             // of scaled time.
             yield return 1f;
-            imgfull2Tx -= Time.deltaTime;
-            imgfull2.fillAmount = imgfull2Tx;
+            fill -= Time.deltaTime;
+            imgfull2.fillAmount = fill;
         }
         // The image is reset to full once the sweep ends.
         imgfull2.fillAmount = 1;
-        aniing = false;//停止动画中状态
+        animating = false;//停止动画中状态
     }
     #endregion
 }

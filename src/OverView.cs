@@ -173,7 +173,6 @@ public class OverView : PanelBase<OverView> {
 
                  string colonStr = ":";
                  string formatDoubleStr = "00";
-                 string formatFloatStr = "0.0";
 
                 // Example time: minute 1, second 5, millisecond 7 shows "01:05:07". Values of 100
                 // or more print all their digits.

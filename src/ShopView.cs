@@ -109,7 +109,7 @@ public class ShopView : PanelBase<ShopView>
 		switch (i)
 		{
 		case 0:
-            Shop0(5, 2000);
+            TicketsForCoins(5, 2000);
             break;
         case 1:
 			GameManager.OpenPay("100.diamonds");
@@ -122,7 +122,7 @@ public class ShopView : PanelBase<ShopView>
 			break;
 		case 4:
 
-            Shop0(10, 5000);
+            TicketsForCoins(10, 5000);
             break;
 		case 5:
 			GameManager.OpenPay("600.diamonds");
@@ -348,7 +348,7 @@ public class ShopView : PanelBase<ShopView>
     /// Spends dia tickets for coin coins. The top texts refresh only when the ticket payment
     /// succeeds.
     /// </summary>
-    void Shop0(int dia, int coin)
+    void TicketsForCoins(int dia, int coin)
     {
         if (PlayerManager.Instance.GetTickets(dia))
         {
